@@ -131,9 +131,10 @@ namespace UnityEngine
         static double time;
         static int frame;
 
-        // Replaces every object with the ones that the scene's builder makes.
+        // Destroys every object and puts in their place the ones that the scene's builder makes.
         public static void Load(string name)
         {
+            objects.ForEach(o => o.destroyed = true);
             objects.Clear();
             coroutines.Clear();
             scene = name;
