@@ -32,9 +32,8 @@ public class Bullets : MonoBehaviour
         } else if (!collision.gameObject.tag.Equals("Bullet")&&!collision.gameObject.tag.Equals("Coins")&&!collision.tag.Equals("Bullet2")){
             Destroy(gameObject);            
         }
-        // Any tagged collider destroys the bullet, including the player, other bullets and coins.
-        // Destroy is deferred, so calling it twice in one trigger is harmless.
-        if (!collision.gameObject.tag.Equals("Untagged")){
+        // A player hit also destroys the bullet.
+        if (collision.gameObject.tag.Equals("Player")){
             Destroy(gameObject);
         }
         Debug.Log(collision.tag);

@@ -40,8 +40,10 @@ public class Final : MonoBehaviour
         }
     }
     IEnumerator secuence(GameObject player){
-        // Stopping the run halts the music, the shooting and the scrolling.
+        // Stopping the run halts the music, the shooting and the scrolling. The controller is
+        // disabled so that a key pressed during the win doesn't start the run again.
         controller.runing = false;
+        controller.enabled = false;
         sounds.onWingEffect();
         GetComponent<SpriteRenderer>().enabled = false;
         player.GetComponent<SpriteRenderer>().sprite = winning;

@@ -175,7 +175,7 @@ public class JobTests
         var homing = GameObject.Find("Bullet2(Clone)");
         var toPlayer = GameObject.Find("Player").transform.position - homing.transform.position;
         Assert.Equal(toPlayer.normalized * 3, homing.GetComponent<Rigidbody2D>().velocity);
-        Play("touch Bullet(Clone) Coin1");
+        Play("touch Bullet(Clone) Platform1");
         Assert.Null(GameObject.Find("Bullet(Clone)"));
         Play("touch Bullet2(Clone) Player");
         Assert.True(homing == null);
@@ -234,6 +234,7 @@ public class JobTests
         Assert.Equal("winning", Get<SpriteRenderer>("Player").sprite.name);
         Play("+4.7", "Joystick1Button1");
         Assert.False(final.winner.active);
+        Assert.False(Get<Controller>("Controller").runing);
         Assert.Same(final, Get<Final>("Goal"));
         Play("+0.1");
         Assert.True(final.winner.active);
@@ -249,7 +250,7 @@ public class JobTests
         Level();
         var sounds = Get<Sounds>("Sounds");
         Play("", "touch Player Goal", "Joystick1Button1", "");
-        Assert.True(Get<Controller>("Controller").runing);
+        Assert.False(Get<Controller>("Controller").runing);
         Assert.False(sounds.songs.isPlaying);
         sounds.restartSong();
         Assert.True(sounds.songs.isPlaying);

@@ -81,6 +81,7 @@ namespace UnityEngine
     public class MonoBehaviour : Component
     {
         internal bool started;
+        public bool enabled = true;
 
         // Runs the coroutine to its first yield now; the world resumes it when it is due.
         public void StartCoroutine(IEnumerator routine) => World.Resume(new World.Coroutine { owner = this, steps = routine });
@@ -203,7 +204,7 @@ namespace UnityEngine
             }
         }
 
-        static List<MonoBehaviour> Behaviours() => objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+        static List<MonoBehaviour> Behaviours() => objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 
         static void SendAll(GameObject gameObject, string message, object argument)
         {
