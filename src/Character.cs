@@ -77,7 +77,6 @@ public class Character : MonoBehaviour
     }
 
     private void OnCollisionEnter2D(Collision2D pCollision) {
-        var ol = pCollision.collider;
     }
 
     private void jump(int force){
