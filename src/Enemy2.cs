@@ -38,9 +38,8 @@ public class Enemy2 : MonoBehaviour
     }
     void shoot(){
         sounds.playEffect("bullet");
-        GameObject enemyBullet;
         // No force is added, so movement comes only from the prefab, such as Bullets homing while
         // parented.
-        enemyBullet = Instantiate(bullet,transform.position,transform.rotation,bulletPool);
+        Instantiate(bullet,transform.position,transform.rotation,bulletPool);
     }
 }
